@@ -1,8 +1,6 @@
 using DalvaLio.Controls;
-using DalvaLio.Exceptions;
 using Microsoft.Win32;
 using PlatformServices;
-using PlatformServices.Directories;
 using System;
 using System.CodeDom;
 using System.Dynamic;

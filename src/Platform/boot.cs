@@ -27,4 +27,12 @@ namespace Platform
             System.Console.WriteLine("[Platform] => LANVENO:Main:SystemStateParser => Failed to force system state.");
         }
     }
+
+    public enum SystemState
+    {
+    }
+
+    public enum LanvenoState
+    {
+    }
 }

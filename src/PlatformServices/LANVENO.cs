@@ -35,7 +35,7 @@ namespace PlatformServices
         /// Looks for "&lt;name&gt;.lanveno_xaml_b" in four folders and loads it as compiled BAML. The
         /// root must be a Grid, or the cast throws.
         /// </summary>
-        static Grid CreateGridFromBamlResource(string bamlresourcename)
+        internal static Grid CreateGridFromBamlResource(string bamlresourcename)
         {
             string filename = bamlresourcename + ".lanveno_xaml_b";
             string filepath = null;
