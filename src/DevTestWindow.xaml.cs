@@ -21,8 +21,7 @@ namespace DalvaLio
         {
             InitializeComponent();
             
-            // Never null. A missing logo resource gives an empty Grid, possibly after a warning
-            // box from the text lookup.
+            // Never null. A missing logo resource gives a warning box and an empty Grid.
             System.Windows.Controls.Grid flilogo = PlatformServices.LANVENO.CreateGridFromXamlResource("lanveno_logo");
 
             LANVENO_Logo.Children.Add(flilogo);

@@ -460,7 +460,7 @@ namespace DalvaLio.Controls
             }
             if (numbertoset == '=')
             {
-                _S_1 = true;
+                _S_1 = false;
                 _S_2 = true;
                 _S_3 = true;
                 _S_4 = false;

@@ -21,7 +21,7 @@ namespace PlatformServices
             {
                 using (var stream = new MemoryStream(bamlBytes))
                 {
-                    var grid = (Grid)XamlReader.Load(stream);
+                    var grid = (Grid)XamlReader.Load(new System.Windows.Baml2006.Baml2006Reader(stream));
                     return grid;
                 }
             }
@@ -130,19 +130,20 @@ namespace PlatformServices
         /// </summary>
         public static Grid CreateGridFromXamlResource(string FileName)
         {
-            string str = ReadTextResource(FileName);
+            string str = ReadTextResource(FileName, false);
             Grid gr;
             
             if ((str == null) | (str == ""))
             {
                 try
                 {
-                    // Any BAML failure gives an empty Grid instead of an exception. A missing
-                    // resource therefore shows as a blank panel. Markup that parses badly in
-                    // CreateGridFromString still throws.
+                    // Any BAML failure gives a warning box and an empty Grid instead of an
+                    // exception. A missing resource therefore shows as a blank panel. Markup that
+                    // parses badly in CreateGridFromString still throws.
                     gr = CreateGridFromBamlResource(FileName);
                 } catch
                 {
+                    ForceError("Failed to load resource: " + FileName);
                     gr = new Grid();
                 }
             }
@@ -335,7 +336,7 @@ namespace PlatformServices
         /// .lanveno_xaml or .lanveno_css. The first match wins. Within each kind, lanveno\ is tried before
         /// layout\ or styles\.
         /// </summary>
-        public static string ReadTextResource(string FileName)
+        public static string ReadTextResource(string FileName, bool showWarning = true)
         {
             // Any failure here, including a missing file or a bad decrypt, is swallowed, and the
             // zipped and plain forms are tried next.
@@ -385,9 +386,12 @@ namespace PlatformServices
                 return File.ReadAllText(@"C:\RENVIMEX\PLATFORM\profiler-lanveno\resources\lanveno\styles\" + FileName + ".lanveno_css");
             }
 
-            // When nothing is found, a warning box is shown and null is returned instead of
-            // throwing. Callers must handle null.
-            ForceError("Failed to load resource: " + FileName);
+            // When nothing is found, a warning box is shown (unless showWarning is false) and null
+            // is returned instead of throwing. Callers must handle null.
+            if (showWarning)
+            {
+                ForceError("Failed to load resource: " + FileName);
+            }
             return null;
         }
 
