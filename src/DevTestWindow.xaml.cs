@@ -22,9 +22,9 @@ namespace DalvaLio
             InitializeComponent();
             
             // Never null. A missing logo resource gives a warning box and an empty Grid.
-            System.Windows.Controls.Grid flilogo = PlatformServices.LANVENO.CreateGridFromXamlResource("lanveno_logo");
+            System.Windows.Controls.Grid logo = PlatformServices.LANVENO.CreateGridFromXamlResource("lanveno_logo");
 
-            LANVENO_Logo.Children.Add(flilogo);
+            LANVENO_Logo.Children.Add(logo);
         }
 
         System.Windows.Controls.Grid LoadGridFromXaml(string xamlFilePath)
@@ -35,12 +35,12 @@ namespace DalvaLio
             }
         }
 
-        private void Button_Clicked(object sender, RoutedEventArgs e)
+        private void CloseButton_Clicked(object sender, RoutedEventArgs e)
         {
             this.Close();
         }
 
-        private void Button_Clicked_1(object sender, RoutedEventArgs e)
+        private void LoadPatternButton_Clicked(object sender, RoutedEventArgs e)
         {
             // The left operand of << is ignored. The result depends only on the URL text on the
             // right.
@@ -201,7 +201,7 @@ namespace DalvaLio
             return new PLTURL(str);
         }
 
-        public static PLTURL operator <<(PLTURL rl, string str)
+        public static PLTURL operator <<(PLTURL url, string str)
         {
             try
             {
@@ -220,16 +220,16 @@ namespace DalvaLio
         /// Returns the resource only when its kind matches. Strings match Text, and anything else
         /// matches any other type. A mismatch gives null, and a null resource is returned as is.
         /// </summary>
-        public static object operator >> (PLTURL rl, LANVENOResourceType t)
+        public static object operator >> (PLTURL url, LANVENOResourceType t)
         {
             try
             {
-                object pw = rl.Resource;
+                object resource = url.Resource;
 
-                if (pw == null) { return pw; }
+                if (resource == null) { return resource; }
 
-                if ((pw is string) && (t == LANVENOResourceType.Text))        { return pw; }
-                if ((!(pw is string)) && (t != LANVENOResourceType.Text))     { return pw; }
+                if ((resource is string) && (t == LANVENOResourceType.Text))        { return resource; }
+                if ((!(resource is string)) && (t != LANVENOResourceType.Text))     { return resource; }
 
                 return null;
             }

@@ -39,7 +39,7 @@ namespace DalvaLio
             }
         }
 
-        public static LANVENO_Url operator <<(LANVENO_Url rl, string str)
+        public static LANVENO_Url operator <<(LANVENO_Url url, string str)
         {
             return new LANVENO_Url(str);
         }

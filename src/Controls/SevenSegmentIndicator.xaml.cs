@@ -23,7 +23,7 @@ namespace DalvaLio.Controls
         /// </summary>
         SevenSegmentData _ssd = new SevenSegmentData(false, false, false, false, false, false, false);
 
-        char _diplay_num;
+        char _display_num;
 
         public SevenSegmentIndicator()
         {
@@ -64,13 +64,13 @@ namespace DalvaLio.Controls
         /// </summary>
         public char Symbol
         {
-            get { return _diplay_num; }
+            get { return _display_num; }
             set 
             {
                 // Mutates the existing _ssd in place, so a SevenSegmentData passed in through
                 // SegmentData is changed too.
                 _ssd.SetNumber(value);
-                _diplay_num = value;
+                _display_num = value;
                 UpdateState(); 
             }
         }

@@ -31,7 +31,7 @@ namespace DalvaLio.Controls
         {
             // Clicks are ignored while the switch is inactive. Neither the state nor the Clicked
             // event changes.
-            if (this._IsAcrive == true)
+            if (this._IsActive == true)
             {
                 // Clearing _IsAnimComplete makes the next UpdateState run the slide animation once
                 // for the new state.
@@ -46,7 +46,7 @@ namespace DalvaLio.Controls
         #endregion
 
         //Local vars
-        private bool _IsAcrive = true;
+        private bool _IsActive = true;
         /// <summary>
         /// This starts true, so the first UpdateState does not animate until IsChecked is set or a
         /// click happens.
@@ -68,9 +68,9 @@ namespace DalvaLio.Controls
 
         public bool IsActive
         {
-            get { return this._IsAcrive; }
+            get { return this._IsActive; }
             set
-            { this._IsAcrive = value; this.UpdateState(); }
+            { this._IsActive = value; this.UpdateState(); }
         }
 
         public bool IsChecked
