@@ -173,7 +173,7 @@ namespace DalvaLio
             if (_basefilename.EndsWith(".lanveno_css_c")) { _resourceitself = PlatformServices.LANVENO.ReadTextFromZip(_filename, "main.css"); return; }
             if (_basefilename.EndsWith(".lanveno_tex_c")) { _resourceitself = PlatformServices.LANVENO.CreateBitmapImageFromZip(_filename, "main.png"); return; }
             if (_basefilename.EndsWith(".png")) { _resourceitself = new BitmapImage(new Uri(_filename, UriKind.RelativeOrAbsolute)); return; }
-            if (true) { _resourceitself = File.ReadAllText(_filename); return; }
+            _resourceitself = File.ReadAllText(_filename);
         }
 
         public string OriginalURLText
@@ -203,17 +203,7 @@ namespace DalvaLio
 
         public static PLTURL operator <<(PLTURL url, string str)
         {
-            try
-            {
-                PLTURL rlurl = new PLTURL(str);
-
-                return rlurl;
-            }
-
-            catch
-            {
-                throw;
-            }
+            return new PLTURL(str);
         }
 
         /// <summary>

@@ -21,7 +21,7 @@ namespace DalvaLio.Controls
         {
             set
             {
-                this._PLTURL = (PLTURL)value;
+                this._PLTURL = value;
                 // A string resource is rejected before the cast on the next line. Any other
                 // non-bitmap resource would make that cast throw instead.
                 if (_PLTURL.Resource is string) throw new System.ArgumentException("URL must point to texture resource!");

@@ -21,8 +21,7 @@ namespace PlatformServices
             {
                 using (var stream = new MemoryStream(bamlBytes))
                 {
-                    var grid = (Grid)XamlReader.Load(new System.Windows.Baml2006.Baml2006Reader(stream));
-                    return grid;
+                    return (Grid)XamlReader.Load(new System.Windows.Baml2006.Baml2006Reader(stream));
                 }
             }
             catch (Exception ex)
@@ -83,8 +82,7 @@ namespace PlatformServices
                         // The pack base URI lets relative resource references inside the BAML
                         // resolve against the application.
                         pc.BaseUri = new Uri("pack://application:,,,/");
-                        object rootElement = internalLoadBamlMethod.Invoke(null, new object[] {stream, pc, null, false});
-                        return (Grid)rootElement;
+                        return (Grid)internalLoadBamlMethod.Invoke(null, new object[] {stream, pc, null, false});
                     }
                     else
                     {
@@ -106,8 +104,7 @@ namespace PlatformServices
             {
                 using (var xmlReader = XmlReader.Create(stringReader))
                 {
-                    var grid = (Grid)XamlReader.Load(xmlReader);
-                    return grid;
+                    return (Grid)XamlReader.Load(xmlReader);
                 }
             }
         }
@@ -118,8 +115,7 @@ namespace PlatformServices
             {
                 using (XmlReader xmlReader = XmlReader.Create(stringReader))
                 {
-                    Grid grid = (Grid)XamlReader.Load(xmlReader);
-                    return grid;
+                    return (Grid)XamlReader.Load(xmlReader);
                 }
             }
         }
@@ -279,15 +275,12 @@ namespace PlatformServices
 
                     StringWriter formattedXmlString = new StringWriter();
 
-                    string result;
                     using (XmlWriter writer = XmlWriter.Create(formattedXmlString, settings))
                     {
                         doc.Save(writer);
                     }
 
-                   result = formattedXmlString.ToString();
-
-                    return result;
+                    return formattedXmlString.ToString();
                 }
                 catch (Exception ex)
                 {
@@ -303,31 +296,24 @@ namespace PlatformServices
             /// </summary>
             public static string FormatXml(string xmlString)
             {
-                try
+                XmlDocument doc = new XmlDocument();
+                doc.LoadXml(xmlString);
+
+                XmlWriterSettings settings = new XmlWriterSettings
                 {
-                    XmlDocument doc = new XmlDocument();
-                    doc.LoadXml(xmlString);
+                    Indent = true,
+                    Encoding = System.Text.Encoding.UTF8,
+                    OmitXmlDeclaration = true,
+                    IndentChars = "    "
+                };
 
-                    XmlWriterSettings settings = new XmlWriterSettings
-                    {
-                        Indent = true,
-                        Encoding = System.Text.Encoding.UTF8,       
-                        OmitXmlDeclaration = true,
-                        IndentChars = "    "
-                    };
-
-                    StringWriter stringWriter = new StringWriter();
-                    using (XmlWriter writer = XmlWriter.Create(stringWriter, settings))
-                    {
-                        doc.WriteTo(writer);
-                    }
-
-                    return stringWriter.ToString();
-                }
-                catch (Exception)
+                StringWriter stringWriter = new StringWriter();
+                using (XmlWriter writer = XmlWriter.Create(stringWriter, settings))
                 {
-                    throw; 
+                    doc.WriteTo(writer);
                 }
+
+                return stringWriter.ToString();
             }
         }
         
